@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class CarShadow : MonoBehaviour
+{
+    public float _shadowLenght = 5;
+
+    float xx, zz;
+
+    Transform FollowShadowRotation;
+    bool is_initialized =false;
+    Vector3 initialPosition;
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (is_initialized)
+        {
+            // The heading difference is converted from degrees to radians. At 0° the shadow sits
+            // _shadowLenght ahead on z, and at 90° it sits _shadowLenght back on x.
+            xx = initialPosition.x - _shadowLenght * Mathf.Sin(((transform.eulerAngles.y - FollowShadowRotation.transform.eulerAngles.y) / 180.0f * Mathf.PI));
+            zz = initialPosition.z + _shadowLenght * Mathf.Cos(((transform.eulerAngles.y - FollowShadowRotation.transform.eulerAngles.y) / 180.0f * Mathf.PI));
+
+            transform.localPosition = new Vector3(xx, transform.localPosition.y, zz);
+        }
+    }    
+}

@@ -1,0 +1,47 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Runs one transform animation, waits four seconds, then repeats a missile cycle of a fire
+/// animation, a half-second pause, a rocket, and a four-second pause.
+/// </summary>
+public class TutorialRobotConversion : MonoBehaviour {
+    private bool flag_ = true;
+    void Start() {
+        StartCoroutine(transformAndFire());
+    }
+
+    IEnumerator transformAndFire() {
+        // A zero wait still defers the transform by one frame, until after every Start has run.
+        yield return new WaitForSeconds(0);
+        if (GetComponent<RobotController>() != null) {
+            GetComponent<RobotController>().setTransformAnimation();
+        }
+        yield return new WaitForSeconds(4f);
+        // The loop ends only once flag_ turns false, checked after each full four-second cycle.
+        while (flag_) {
+            {
+                if (GetComponent<RobotController>() != null) {
+                    GetComponent<RobotController>().setMissileFireAnimation();
+                }
+                yield return new WaitForSeconds(.5f);
+                if (GetComponent<RobotController>() != null) {
+                    GetComponent<RobotController>().fireRocket();
+                }
+                yield return new WaitForSeconds(4f);
+                
+            } 
+        }
+        
+    }
+
+    public void stopFireRoutine() {
+        flag_ = false;
+        StopCoroutine(transformAndFire());
+    }
+        // Update is called once per frame
+        void Update() {
+
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SmoothFollow : MonoBehaviour
+{
+    public static float localHeight;
+    public static float distance;
+}

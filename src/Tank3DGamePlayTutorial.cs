@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Tank3DGamePlayTutorial : MonoBehaviour
+{
+    /// True while the tutorial holds the tank's rotation.
+    public static bool HaltRotation;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ZoomTutorial : MonoBehaviour
+{
+    public bool IsTankDestroyed;
+}

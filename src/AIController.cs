@@ -104,16 +104,15 @@ public class AIController : MonoBehaviour
 
     public float TimeFromReload;
     /// <summary>
-    /// This runs every 0.2 s while the player is inside the trigger. Adding Time.deltaTime here
-    /// advances the reload by one frame's time per tick, not by 0.2 s, so the real reload takes
-    /// longer than reloadTime.
+    /// This runs every 0.2 s while the player is inside the trigger, and each tick advances the
+    /// reload by the 0.2 s it waits.
     /// </summary>
     IEnumerator TriggerStayDelay(){
         while(IsTriggerStay){
             if(!IsBoss){
                 if (other != null && other.CompareTag("PlayerTank"))
                 {
-                    lastTime += (1f * Time.deltaTime);
+                    lastTime += 0.2f;
                     SetTarget(other.gameObject);
                     IsTargetSet = true;
                     Vector3 fwd = turret.transform.TransformDirection(Vector3.forward);
@@ -159,7 +158,7 @@ public class AIController : MonoBehaviour
                 {
                     for (int i = 0; i < BossRocketControllers.Length; i++)
                     {
-                        LastTime[i] += (1f * Time.deltaTime);
+                        LastTime[i] += 0.2f;
                         SetTarget(other.gameObject);
                         // When a launcher sees the player, every launcher fires at once, but only
                         // the reload of the launcher that saw the player resets.

@@ -13,6 +13,9 @@ public class CarShadow : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        FollowShadowRotation = GameObject.FindGameObjectWithTag("directionalLight").transform;
+        initialPosition = transform.localPosition;
+        is_initialized = true;
     }
 
     // Update is called once per frame

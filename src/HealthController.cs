@@ -166,12 +166,12 @@ public class HealthController : MonoBehaviour
 	{
 		if (base.gameObject.tag != "PlayerTank")
 		{
-			Constants.shotsInterval++;
+			Constants.shotsEnemyengaged++;
 			// This counter wraps back to 0 on the twentieth hit on a non-player unit, so it stays
-			// within 0 to 19.
-			if (Constants.shotsInterval == 20)
+			// within 0 to 19 and the enemy-engaged call below comes once every 20 hits.
+			if (Constants.shotsEnemyengaged == 20)
 			{
-				Constants.shotsInterval = 0;
+				Constants.shotsEnemyengaged = 0;
 			}
 		}
 		else

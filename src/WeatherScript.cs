@@ -8,9 +8,9 @@ public class WeatherScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         NightDirectionalLight = GameObject.FindGameObjectWithTag("directionalLight");
-        // The int overload of Random.Range excludes the maximum, so Weather is only 0, 1 or 2,
-        // giving sunny for 0 and 1 and night for 2.
-        float Weather = Random.Range(0,3);
+        // The float overload gives any value from 0 to 3: sunny up to 1, night up to 2, and
+        // overcast with rain above that.
+        float Weather = Random.Range(0f,3f);
         // Levels up to 4 always get night lighting and keep the current skybox and rain state.
         if (Constants.Selected_Level > 4)
         {

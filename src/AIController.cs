@@ -250,9 +250,10 @@ public class AIController : MonoBehaviour
     bool IsTriggerStay = false;
     bool exit = false;
     Collider other;
+    IEnumerator triggerStayLoop;
     /// <summary>
-    /// other keeps the last player collider that entered. Each entry starts a new loop, which exits
-    /// once OnTriggerExit clears IsTriggerStay.
+    /// other keeps the last player collider that entered. Each entry replaces the running loop with
+    /// a new one, which exits once OnTriggerExit clears IsTriggerStay.
     /// </summary>
     void OnTriggerEnter(Collider col)
     {
@@ -260,7 +261,12 @@ public class AIController : MonoBehaviour
         {
             other = col;
             IsTriggerStay = true;
-            StartCoroutine(TriggerStayDelay());
+            if (triggerStayLoop != null)
+            {
+                StopCoroutine(triggerStayLoop);
+            }
+            triggerStayLoop = TriggerStayDelay();
+            StartCoroutine(triggerStayLoop);
         }
 
     }

@@ -8,8 +8,10 @@ using UnityEngine;
 /// </summary>
 public class TutorialRobotConversion : MonoBehaviour {
     private bool flag_ = true;
+    private IEnumerator fireRoutine;
     void Start() {
-        StartCoroutine(transformAndFire());
+        fireRoutine = transformAndFire();
+        StartCoroutine(fireRoutine);
     }
 
     IEnumerator transformAndFire() {
@@ -19,7 +21,7 @@ public class TutorialRobotConversion : MonoBehaviour {
             GetComponent<RobotController>().setTransformAnimation();
         }
         yield return new WaitForSeconds(4f);
-        // The loop ends only once flag_ turns false, checked after each full four-second cycle.
+        // The loop runs until stopFireRoutine clears flag_ and stops this coroutine.
         while (flag_) {
             {
                 if (GetComponent<RobotController>() != null) {
@@ -38,7 +40,7 @@ public class TutorialRobotConversion : MonoBehaviour {
 
     public void stopFireRoutine() {
         flag_ = false;
-        StopCoroutine(transformAndFire());
+        StopCoroutine(fireRoutine);
     }
         // Update is called once per frame
         void Update() {

@@ -172,6 +172,7 @@ public class tutorial01 : MonoBehaviour
 		
         joystickForward.SetActive(true);
         joystickRight.SetActive(false);
+        LeanTween.cancel(joystickForward);
         LeanTween.moveLocalY(joystickForward, 5485f, 1.5f).setLoopClamp();
         tutText.text = "Move forward towards Enemy Tank";
 
@@ -208,6 +209,7 @@ public class tutorial01 : MonoBehaviour
         joystickForward.transform.localPosition = new Vector3(-683, 5379.714f, -69.6036f);
         joystickForward.SetActive(true);
         Joystick.SetActive(true);
+        LeanTween.cancel(joystickForward);
         LeanTween.moveLocalY(joystickForward, 5485f, 1.5f).setLoopClamp();
         tutText.text = "Now Move forward to Kill Another Enemy Tank";
         touchControls.SetActive(true);
@@ -236,6 +238,7 @@ public class tutorial01 : MonoBehaviour
         StartCoroutine(AnimateText("Swipe Right"));
         RightSwipe.SetActive(true);
         RightSwipe.transform.localPosition = new Vector3(-422.631f, 5579.914f, -69.60336f);
+        LeanTween.cancel(RightSwipe);
         LeanTween.moveLocalX(RightSwipe, -200f, 1.5f).setLoopClamp();
         touchControl.SetActive(true);
         Joystick.SetActive(false);
@@ -254,6 +257,7 @@ public class tutorial01 : MonoBehaviour
         StartCoroutine(AnimateText("Finish the \n \n Enemy !"));
         fireButtonHand.SetActive(true);
         fireButton.SetActive(true);
+        LeanTween.cancel(fireButtonHand);
         LeanTween.scale(fireButtonHand, Vector2.one * 0.7f, 0.5f).setLoopPingPong();
         follow2.GetComponent<CameraFollowExample>().enabled = false;
         touchControl.SetActive(false);

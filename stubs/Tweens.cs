@@ -2,6 +2,7 @@
 // scales an object over time, with iTween's easing by name and LeanTween's loops.
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class LTDescr : MonoBehaviour
@@ -108,6 +109,14 @@ public class iTween
 
 public class LeanTween
 {
+    public static void cancel(GameObject target)
+    {
+        foreach (LTDescr tween in target.components.OfType<LTDescr>().ToList())
+        {
+            UnityEngine.Object.Destroy(tween);
+        }
+    }
+
     public static LTDescr moveLocalX(GameObject target, float to, float time)
     {
         Transform t = target.transform;

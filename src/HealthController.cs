@@ -130,15 +130,14 @@ public class HealthController : MonoBehaviour
 				// The bar follows the unit on screen, offset 20 pixels left and raised by
 				// Screen.height / sliderHeight. With the default of 40 on a 1080-pixel screen,
 				// that lift is 27 pixels.
-				HealthBarSlider.transform.localPosition = new Vector3(vector.x - 20f, vector.y + (float)Screen.height / sliderHeight, 0f);
+				HealthBarSlider.transform.localPosition = new Vector3(vector.x - 20f, vector.y + Screen.height / sliderHeight, 0f);
 			}
 		}
 		if (base.gameObject.CompareTag("PlayerTank"))
 		{
-			Vector3 vector2 = focusAim.transform.localScale;
 			// When the aim focus is scaled away from 1 on both axes, the player's damage is halved
 			// unless only one enemy remains. Otherwise it returns to the value captured in Start.
-			if (vector2.x != 1f && focusAim.transform.localScale.y != 1f)
+			if (focusAim.transform.localScale.x != 1f && focusAim.transform.localScale.y != 1f)
 			{
 				if (UnityEngine.Object.FindObjectOfType<Tank3DLevelController>().RemainingEnemies() == 1)
 				{
@@ -158,8 +157,7 @@ public class HealthController : MonoBehaviour
 	{
 		// Returns the health left after a hit without applying it. The result is negative when the
 		// hit would overkill.
-		float result = health - damage;
-		return result;
+		return health - damage;
 	}
 
 	public void getHitWithDamage(float damage)
@@ -365,8 +363,7 @@ public class HealthController : MonoBehaviour
 				{
 					UnityEngine.Object.Destroy(base.transform.GetComponentInChildren<EnemyAIController>().gameObject);
 				}
-				NavMeshAgent navMeshAgent = GetComponent<NavMeshAgent>();
-				UnityEngine.Object.Destroy(navMeshAgent);
+				UnityEngine.Object.Destroy(GetComponent<NavMeshAgent>());
 				KillShotSetting.startKillShot--;
 			}
 			if (toBlackenOnDeath != null && toBlackenOnDeath.Length > 0)
@@ -390,27 +387,23 @@ public class HealthController : MonoBehaviour
 		if (tankController != null)
 		{
 			base.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
-			ParticleSystem[] particleSystems = GetComponentsInChildren<ParticleSystem>();
-			foreach (ParticleSystem particle in particleSystems)
+			foreach (ParticleSystem particle in GetComponentsInChildren<ParticleSystem>())
 			{
 				particle.gameObject.SetActive(false);
 			}
-			RocketController[] rockets = GetComponentsInChildren<RocketController>();
-			foreach (RocketController rocket in rockets)
+			foreach (RocketController rocket in GetComponentsInChildren<RocketController>())
 			{
 				rocket.gameObject.SetActive(false);
 			}
 		}
 		else
 		{
-			Tank3DSAMController[] samControllers = GetComponentsInChildren<Tank3DSAMController>();
-			foreach (Tank3DSAMController samController in samControllers)
+			foreach (Tank3DSAMController samController in GetComponentsInChildren<Tank3DSAMController>())
 			{
 				samController.enabled = false;
 				samController.collider.enabled = false;
 			}
-			Tank3DSAMCannon[] cannons = GetComponentsInChildren<Tank3DSAMCannon>();
-			foreach (Tank3DSAMCannon cannon in cannons)
+			foreach (Tank3DSAMCannon cannon in GetComponentsInChildren<Tank3DSAMCannon>())
 			{
 				cannon.Deactivate();
 			}
@@ -445,8 +438,7 @@ public class HealthController : MonoBehaviour
 
 	public void destory()
 	{
-		GameObject[] partsToDestroyOnAir = PartsToDestroyOnAir;
-		foreach (GameObject part in partsToDestroyOnAir)
+		foreach (GameObject part in PartsToDestroyOnAir)
 		{
 			// Parts that already have a Rigidbody are skipped, so a second call doesn't stack
 			// components.
@@ -458,10 +450,10 @@ public class HealthController : MonoBehaviour
 			}
 		}
 		UnityEngine.Object.FindObjectOfType<Tank3DSoundManager>().Play(Tank3DSoundManager.Sound.tankexplosion);
-		// Level 3 removes the wreck after 2 seconds, while every other level waits 5.
+		// Level 3 removes the wreck after TimeToReclaim (2 seconds), while every other level waits 5.
 		if (Constants.Selected_Level == 3)
 		{
-			Invoke("DestroyAfterTime", 2f);
+			Invoke("DestroyAfterTime", TimeToReclaim);
 		}
 		else
 		{

@@ -35,8 +35,7 @@ public class RocketScript : MonoBehaviour
         if (explosionParticle != null)
         {
             // Instantiate the explosion where the rocket is with the hit rotation
-            GameObject o=(GameObject)Instantiate(explosionParticle, contact.point, hitRotation);
-
+            Instantiate(explosionParticle, contact.point, hitRotation);
         }
         //Hit A Trash Bin
         if (target.gameObject.name.Contains("Weapon") || target.gameObject.name.Contains("Trash") || target.gameObject.name.Contains("Barrel") ||
@@ -56,9 +55,6 @@ public class RocketScript : MonoBehaviour
         if (target.gameObject.name.Equals("SoldierPrefab")) { return; }
         if (target.gameObject.CompareTag("Rocket")) { return; }
 
-        ContactPoint contactPointProcess = target.contacts[0];
-       Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contactPointProcess.normal);
-       
         // The rocket is removed before damage is applied, but the rest of this method still runs
         // for the current collision.
         KillObject();

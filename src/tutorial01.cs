@@ -261,12 +261,10 @@ public class tutorial01 : MonoBehaviour
         LeanTween.scale(fireButtonHand, Vector2.one * 0.7f, 0.5f).setLoopPingPong();
         follow2.GetComponent<CameraFollowExample>().enabled = false;
         touchControl.SetActive(false);
-        Vector3 sd =new Vector3(0, 18.5f, 0);
-        Quaternion bb =turret.transform.rotation;
         turretRotation.Rotate(0,7,0);
         // Sets the turret to 18.5 degrees of yaw so it points at the last enemy before the player
         // is told to fire.
-        turret.transform.localEulerAngles = sd;
+        turret.transform.localEulerAngles = new Vector3(0, 18.5f, 0);
         touchControls.GetComponent<CNThrowableTouchpad>().SpeedDecay = 0;
         while (Constants.tutorialIncremental < 8)
         {

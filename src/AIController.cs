@@ -27,7 +27,7 @@ public class AIController : MonoBehaviour
     private float speed = 1f;
     public bool IsBoss;
     public RocketController[] BossRocketControllers;
-    private float[] LastTime;
+    private float[] launcherLastTime;
     public bool canTriggerOnHit = false;
     public bool canCallForHelp = false;
     public int minHealthForHelp;
@@ -46,12 +46,12 @@ public class AIController : MonoBehaviour
         // reloadTime 5 and TimeFromReload 2, lastTime starts at 3, so the first shot needs about 2
         // more seconds.
         lastTime = (reloadTime - TimeFromReload);
-        LastTime = new float[BossRocketControllers.Length];
+        launcherLastTime = new float[BossRocketControllers.Length];
         for (int i = 0; i < BossRocketControllers.Length; i++)
         {
             // The boss launchers start at staggered counts 4 apart, so with reloadTime 5 the
             // values are 5, 1, -3, and so on, and the launchers become ready at different times.
-            LastTime[i] = reloadTime - (4 * i);
+            launcherLastTime[i] = reloadTime - (4 * i);
         }
 
     }
@@ -158,11 +158,11 @@ public class AIController : MonoBehaviour
                 {
                     for (int i = 0; i < BossRocketControllers.Length; i++)
                     {
-                        LastTime[i] += 0.2f;
+                        launcherLastTime[i] += 0.2f;
                         SetTarget(other.gameObject);
                         // When a launcher sees the player, every launcher fires at once, but only
                         // the reload of the launcher that saw the player resets.
-                        if (LastTime[i] > reloadTime)
+                        if (launcherLastTime[i] > reloadTime)
                         {
                             SetTarget(other.gameObject);
                         }
@@ -178,9 +178,9 @@ public class AIController : MonoBehaviour
                         {
                             if (hitnew.collider.CompareTag("PlayerTank"))
                             {
-                                if (LastTime[i] > reloadTime)
+                                if (launcherLastTime[i] > reloadTime)
                                 {
-                                    LastTime[i] = 0f;
+                                    launcherLastTime[i] = 0f;
                                     if (IsTank)
                                     {
                                         for (int j = 0; j < BossRocketControllers.Length; j++)

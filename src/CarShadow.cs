@@ -4,7 +4,7 @@ public class CarShadow : MonoBehaviour
 {
     public float _shadowLenght = 5;
 
-    float xx, zz;
+    float shadowX, shadowZ;
 
     Transform FollowShadowRotation;
     bool is_initialized =false;
@@ -25,10 +25,10 @@ public class CarShadow : MonoBehaviour
         {
             // The heading difference is converted from degrees to radians. At 0° the shadow sits
             // _shadowLenght ahead on z, and at 90° it sits _shadowLenght back on x.
-            xx = initialPosition.x - _shadowLenght * Mathf.Sin(((transform.eulerAngles.y - FollowShadowRotation.transform.eulerAngles.y) / 180.0f * Mathf.PI));
-            zz = initialPosition.z + _shadowLenght * Mathf.Cos(((transform.eulerAngles.y - FollowShadowRotation.transform.eulerAngles.y) / 180.0f * Mathf.PI));
+            shadowX = initialPosition.x - _shadowLenght * Mathf.Sin(((transform.eulerAngles.y - FollowShadowRotation.transform.eulerAngles.y) / 180.0f * Mathf.PI));
+            shadowZ = initialPosition.z + _shadowLenght * Mathf.Cos(((transform.eulerAngles.y - FollowShadowRotation.transform.eulerAngles.y) / 180.0f * Mathf.PI));
 
-            transform.localPosition = new Vector3(xx, transform.localPosition.y, zz);
+            transform.localPosition = new Vector3(shadowX, transform.localPosition.y, shadowZ);
         }
     }    
 }

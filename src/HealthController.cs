@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class HealthController : MonoBehaviour
 {
-	private Camera MainCameraObject;
+	private Camera mainCamera;
 
 	public float damage;
 
@@ -91,7 +91,7 @@ public class HealthController : MonoBehaviour
 	{
 		actualDamage = damage;
 		_player = GameObject.FindGameObjectWithTag("PlayerTank");
-		MainCameraObject = GameObject.FindGameObjectWithTag("MainCamera").GetComponentInChildren<Camera>();
+		mainCamera = GameObject.FindGameObjectWithTag("MainCamera").GetComponentInChildren<Camera>();
 		focusAim = GameObject.FindGameObjectWithTag("AimFocus");
 		// The maximum is captured here, after the constructor default and any Inspector value, so
 		// the bar ratio health / totalHealth starts at 1.
@@ -124,13 +124,13 @@ public class HealthController : MonoBehaviour
 	{
 		if (base.gameObject.CompareTag("EnemyTank") || base.gameObject.CompareTag("SAM"))
 		{
-			Vector3 vector = MainCameraObject.WorldToScreenPoint(base.gameObject.transform.position);
+			Vector3 screenPosition = mainCamera.WorldToScreenPoint(base.gameObject.transform.position);
 			if (HealthBarSlider != null)
 			{
 				// The bar follows the unit on screen, offset 20 pixels left and raised by
 				// Screen.height / sliderHeight. With the default of 40 on a 1080-pixel screen,
 				// that lift is 27 pixels.
-				HealthBarSlider.transform.localPosition = new Vector3(vector.x - 20f, vector.y + Screen.height / sliderHeight, 0f);
+				HealthBarSlider.transform.localPosition = new Vector3(screenPosition.x - 20f, screenPosition.y + Screen.height / sliderHeight, 0f);
 			}
 		}
 		if (base.gameObject.CompareTag("PlayerTank"))

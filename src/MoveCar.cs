@@ -9,7 +9,7 @@ public class MoveCar : MonoBehaviour
     public bool is_auto_move = false;
 
     
-    MovePoint[] _Path;
+    MovePoint[] waypoints;
     NavMeshAgent agent;
     bool is_auto_move_triggered = false;
 
@@ -17,7 +17,7 @@ public class MoveCar : MonoBehaviour
     {
         agent = GetComponent<NavMeshAgent>();
         // Waypoints are visited in hierarchy order under Path, not by following the Next links.
-        _Path = Path.GetComponentsInChildren<MovePoint>();
+        waypoints = Path.GetComponentsInChildren<MovePoint>();
     }
 
     private void Update()
@@ -36,19 +36,19 @@ public class MoveCar : MonoBehaviour
         int point = 0;
         // With loop_path, point wraps back to 0, so this loop never ends and the agent stays
         // enabled.
-        while (point < _Path.Length)
+        while (point < waypoints.Length)
         {
             if (agent.enabled && agent.isActiveAndEnabled)
             {
-                agent.SetDestination(_Path[point].transform.position);
+                agent.SetDestination(waypoints[point].transform.position);
             }
             yield return new WaitForSeconds(0.5F);
 
             // This is checked after the wait. A waypoint within 5 units counts as reached.
-            if (Vector3.Distance(transform.position, _Path[point].transform.position) < minDistance)
+            if (Vector3.Distance(transform.position, waypoints[point].transform.position) < minDistance)
             {
                 point++;
-                if (loop_path && point == _Path.Length)
+                if (loop_path && point == waypoints.Length)
                 {
                     point = 0;
                 }

@@ -13,9 +13,9 @@ public class ShaderFind : MonoBehaviour {
         // Kept across scene loads so the later scan reports on whatever scene is loaded by then.
         DontDestroyOnLoad(gameObject);
 
-        StartCoroutine(FInd());
+        StartCoroutine(FindShaderTwice());
     }
-    IEnumerator FInd()
+    IEnumerator FindShaderTwice()
     {
         // Scans twice, at 2 s and 7 s after Start, to catch renderers created after loading.
         yield return new WaitForSeconds(2);
@@ -33,10 +33,10 @@ public class ShaderFind : MonoBehaviour {
 
     void FindShader()
     {
-        object[] pInf = FindObjectsOfType(typeof(Renderer));
-        for (int j = pInf.Length, i = 0; i < j; i++)
+        object[] renderers = FindObjectsOfType(typeof(Renderer));
+        for (int j = renderers.Length, i = 0; i < j; i++)
         {
-            Renderer singleRenderer = (Renderer)pInf[i];
+            Renderer singleRenderer = (Renderer)renderers[i];
             // Reading materials gives per-renderer instances, so logged names are those of the
             // instances.
             Material[] mats = singleRenderer.materials;

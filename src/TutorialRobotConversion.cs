@@ -7,7 +7,7 @@ using UnityEngine;
 /// animation, a half-second pause, a rocket, and a four-second pause.
 /// </summary>
 public class TutorialRobotConversion : MonoBehaviour {
-    private bool flag_ = true;
+    private bool keepFiring = true;
     private IEnumerator fireRoutine;
     void Start() {
         fireRoutine = transformAndFire();
@@ -21,8 +21,8 @@ public class TutorialRobotConversion : MonoBehaviour {
             GetComponent<RobotController>().setTransformAnimation();
         }
         yield return new WaitForSeconds(4f);
-        // The loop runs until stopFireRoutine clears flag_ and stops this coroutine.
-        while (flag_) {
+        // The loop runs until stopFireRoutine clears keepFiring and stops this coroutine.
+        while (keepFiring) {
             {
                 if (GetComponent<RobotController>() != null) {
                     GetComponent<RobotController>().setMissileFireAnimation();
@@ -39,7 +39,7 @@ public class TutorialRobotConversion : MonoBehaviour {
     }
 
     public void stopFireRoutine() {
-        flag_ = false;
+        keepFiring = false;
         StopCoroutine(fireRoutine);
     }
         // Update is called once per frame

@@ -12,7 +12,7 @@ public class tempEvent : MonoBehaviour {
 	private bool canFire = true;
     private bool canContinuesFire = true;
     private bool isTank = true;
-    private GameObject reloadEffect;
+    private GameObject aimColorEffect;
     private bool CanClickTransform = true;
     private bool canFireAircraft = true;
     private float reloadTimeAircraft = 20;
@@ -122,9 +122,9 @@ public class tempEvent : MonoBehaviour {
                     Player.GetComponent<TankController>().fireRocket();
                 }
 
-                if (reloadEffect != null)
+                if (aimColorEffect != null)
                 {
-                    StartCoroutine(reloadEffect.GetComponent<reloadEffect>().reload());
+                    StartCoroutine(aimColorEffect.GetComponent<reloadEffect>().reload());
                 }
 
                 GameObject.FindGameObjectWithTag("MainCamera").GetComponent<CameraEffects>().fireShakeCamera();
@@ -237,7 +237,7 @@ public class tempEvent : MonoBehaviour {
     void Start()
     {
         // Looked up once. If no AimColorEffect object exists, Fire skips the reload effect.
-        reloadEffect = GameObject.FindGameObjectWithTag("AimColorEffect");
+        aimColorEffect = GameObject.FindGameObjectWithTag("AimColorEffect");
     }
 
 }
